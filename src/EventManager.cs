@@ -2,14 +2,12 @@ using UnityEngine;
 
 using Gamelogic;
 
-using Common.Events;
 
 using System.Collections;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.Cloud.Analytics;
 
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 
 /// <summary>
