@@ -427,9 +427,8 @@ public class EventManager : Singleton<EventManager>
         }
         yield return new WaitForEndOfFrame();
 
-        // This one reports 10.0 progress, not 100.0 like the others.
         if((int)Singleton<SaveManager>.Instance.TimePlayed/60 > 30){
-            Social.ReportProgress("CgkI5ouOkfsUEAIQDg", 10.0, (bool success) => {
+            Social.ReportProgress("CgkI5ouOkfsUEAIQDg", 100.0, (bool success) => {
             }); 
         }
         yield return new WaitForEndOfFrame();

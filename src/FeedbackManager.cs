@@ -20,6 +20,7 @@ public class FeedbackManager : Singleton<FeedbackManager>
     public GameObject TapToRetry;
 
     int _tempNumber = 0;
+    IEnumerator _countUp = null;
 
     /// <summary>
     /// Methods which sets the position of an instance of a particle in the Scene.
@@ -92,11 +93,12 @@ public class FeedbackManager : Singleton<FeedbackManager>
             CurrentScore.text = "<color=#"+_color+_alpha+">0000</color>";
         }
         else{
-            // A fresh enumerator is passed here, so the running count-up is not the one stopped;
-            // two can run at once, both raising the shared _tempNumber toward the same score.
-            StopCoroutine(UpdateNumber());
+            if(_countUp != null){
+                StopCoroutine(_countUp);
+            }
             Singleton<GameController>.Instance.CurrentScore += _add;
-            StartCoroutine(UpdateNumber());
+            _countUp = UpdateNumber();
+            StartCoroutine(_countUp);
         }
     }
 
@@ -107,8 +109,7 @@ public class FeedbackManager : Singleton<FeedbackManager>
 
         string _text = string.Empty;
 
-        // Counts up by one per physics step, so a gain of 50 takes 50 fixed updates. Numbers with
-        // four or more digits leave _text unchanged, so the shown score stays at its last value.
+        // Counts up by one per physics step, so a gain of 50 takes 50 fixed updates.
         while (_tempNumber < Singleton<GameController>.Instance.CurrentScore) {
 
             _tempNumber += 1;
@@ -119,6 +120,8 @@ public class FeedbackManager : Singleton<FeedbackManager>
                 _text = "<color=#"+_color+_alpha+">00</color>" + _tempNumber.ToString();
             }else if (_tempNumber.ToString().Length == 3){
                 _text = "<color=#"+_color+_alpha+">0</color>" + _tempNumber.ToString();
+            }else{
+                _text = _tempNumber.ToString();
             }
 
 

@@ -176,6 +176,12 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void OverThirtyMinutesPlayedIsReportedAt100(){
+        string _output = Launch("set SaveManager.TimePlayed 1900", "EventManager.SignIn", "frames 60");
+        Assert.Contains("Play Games: achievement CgkI5ouOkfsUEAIQDg progress 100", _output);
+    }
+
+    [Fact]
     public void LevelAnalyticsSendEachServiceItsEvents(){
         string _output = Launch("set LevelSelectionManager.IndexOfCurrentLevel 2", "EventManager.StartLevel", "frames 10",
             "EventManager.IncrementNumberOfTry", "EventManager.SendInfos", "EventManager.SendRageQuit");
@@ -220,6 +226,17 @@ public class JobTests : IDisposable
         Assert.Equal("<color=#FFFFFF66>000</color>3", Last(Type("frames 5"), "CurrentScore"));
         Assert.Equal("<color=#FFFFFF66>0000</color>", Last(Type("FeedbackManager.UpdateScore 0"), "CurrentScore"));
         Assert.Equal(0, Singleton<GameController>.Instance.CurrentScore);
+    }
+
+    [Fact]
+    public void TwoGainsInARowCountUpOneAFrame(){
+        string _output = Launch("FeedbackManager.UpdateScore 5", "FeedbackManager.UpdateScore 5", "frames 1");
+        Assert.Equal("<color=#FFFFFF66>000</color>3", Last(_output, "CurrentScore"));
+    }
+
+    [Fact]
+    public void ScoreOfFourDigitsIsShownAsItIs(){
+        Assert.Equal("1200", Last(Launch("FeedbackManager.UpdateScore 1200", "frames 1200"), "CurrentScore"));
     }
 
     [Fact]
