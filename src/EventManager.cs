@@ -139,7 +139,7 @@ public class EventManager : Singleton<EventManager>
         }
         else{
             //if it was crashing
-            if ((object)Social.Active != (object)GooglePlayGames.PlayGamesPlatform.Instance){
+            if (Social.Active != GooglePlayGames.PlayGamesPlatform.Instance){
                 GooglePlayGames.PlayGamesPlatform.Activate();
             }
             Social.localUser.Authenticate((bool success) => {
@@ -174,7 +174,7 @@ public class EventManager : Singleton<EventManager>
     public void SignIn(){
 
         //if it was crashing
-        if ((object)Social.Active != (object)GooglePlayGames.PlayGamesPlatform.Instance){
+        if (Social.Active != GooglePlayGames.PlayGamesPlatform.Instance){
             GooglePlayGames.PlayGamesPlatform.Activate();
         }
 
